@@ -54,6 +54,7 @@ public class ConvoySoldier : MonoBehaviour
 	{
 		currentWaypoint = 0;
 		IsOnAlert = false;
+		alarm = false;
 		// A coin flip picks the side, then a distance of 15 to 25 on that side; ConvoyMove never
 		// reads it.
 		SideDistance = Random.Range(0, 1.0f);

@@ -68,6 +68,7 @@ public class EnemyWithGun : MonoBehaviour
 	void Start ()
 	{
 		IsOnAlert = false;
+		alarm = false;
 		SideDistance = Random.Range(0, 1.0f);
 
 		if (SideDistance > 0.5)
