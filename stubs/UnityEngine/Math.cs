@@ -1,7 +1,6 @@
 // A stand-in for Unity's engine, written for this project from the calls in src/:
 // vectors, rotations, time, random numbers and box-shaped physics.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -30,8 +29,6 @@ namespace UnityEngine
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Math.Clamp(t, 0f, 1f); return a + (b - a) * t; }
-
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	public struct Quaternion
@@ -90,7 +87,6 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime { get; internal set; }
-		public static float time { get { return (float)Host.clock; } }
 	}
 
 	public static class Random
@@ -113,7 +109,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider.transform; } }
 	}
@@ -192,7 +187,7 @@ namespace UnityEngine
 				}
 				if (near > far || near >= best) continue;
 				best = near;
-				hit = new RaycastHit { point = origin + d * near, distance = near, collider = c };
+				hit = new RaycastHit { point = origin + d * near, collider = c };
 			}
 			return hit.collider != null;
 		}

@@ -16,10 +16,8 @@ static class Play
 	public static void Level(int level, int unlocked = 10, bool closeBriefing = true)
 	{
 		Scenes.Register();
-		Host.Clear();
-		PlayerPrefs.DeleteAll();
+		Bare();
 		PlayerPrefs.SetInt("Unlocked_levels", unlocked);
-		Time.timeScale = 1;
 		SceneManager.LoadScene(0);
 		Run(Dt);
 		Get<LevelSelect>("LevelSelect").SelectLevel(level);
