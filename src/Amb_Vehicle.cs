@@ -24,8 +24,8 @@ public class Amb_Vehicle : MonoBehaviour {
 			}
 			deployzone=GameObject.Find("deployzone").transform;
 			// Drives toward the officer until it is within 5 units or the officer is gone.
-			while (Vector3.Distance (transform.position, target.position) > 5f
-				&& GameObject.Find ("Officer")) {
+			while (GameObject.Find ("Officer")
+				&& Vector3.Distance (transform.position, target.position) > 5f) {
 				transform.LookAt (target);
 				transform.Translate (Vector3.forward * Time.deltaTime * translationSpeed);
 				yield return null;

@@ -35,7 +35,7 @@ public class ConvoyScript : MonoBehaviour {
 	void ConvoyMove()
 	{
 		// The convoy holds still while the alarm is set.
-		if (currentWaypoint < wayPoint.Length && !alarm) {
+		if (currentWaypoint < wayPoint.Length - 1 && !alarm) {
 						// Within 10 units, the convoy heads for the next waypoint.
 						if (Vector3.Distance (transform.position, wayPoint [currentWaypoint].position) < 10f) {
 								currentWaypoint++;

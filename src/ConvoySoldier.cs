@@ -98,7 +98,7 @@ public class ConvoySoldier : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if(stance == 0)
+		if(stance == 0 && currentWaypoint < wayPoint.Length - 1)
 		ConvoyMove();
 
 		
@@ -126,8 +126,6 @@ public class ConvoySoldier : MonoBehaviour
 		}
 		
 		Myself.GetComponent<Animation>().CrossFade(Walk, 0.3f);
-		// Nothing stops currentWaypoint running past the array, so a soldier that reaches the last
-		// waypoint indexes past the filled slots.
 		Vector3 targetWPPosition = wayPoint[currentWaypoint].position;
 		// Offsets the target 10 units along world x so soldiers walk beside the waypoint path
 		// rather than on it.

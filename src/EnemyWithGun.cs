@@ -299,8 +299,7 @@ public class EnemyWithGun : MonoBehaviour
 
 				if(stance!= 0 )
 				{
-					// Yielding true only waits a frame; the loop goes on until pausePetrol is set.
-					yield return true;	//stop when stance changed 
+					yield break;	//stop when stance changed 
 				}
 				yield return null;
 			}

@@ -30,6 +30,7 @@ public class GameController : MonoBehaviour
 		Ad_active = true;
 
 		GameOver = false;
+		ConvoyScript.currentpoint = 0;
 		
 		menus = GameObject.Find("Canvas").GetComponent<InGameMenues>();
 		

@@ -23,7 +23,7 @@ public class GattlingGun : MonoBehaviour {
 			RaycastHit hit;
 			if(Physics.Raycast(ray, out hit))
 			{
-				Debug.DrawRay(transform.position, target.position - hit.point);
+				Debug.DrawRay(transform.position, hit.point - transform.position);
 				if(hit.transform.gameObject.CompareTag("Player"))
 				{
 					health_script.TakeDamage(1);

@@ -38,6 +38,7 @@ public class Scene2Controller : MonoBehaviour
         GameOver = false;
         PackageEscaped = false;
         PackageArrived =false;
+        C130.failed = false;
 		ParaDrops=0;
         menus = GameObject.Find("Canvas").GetComponent<InGameMenues>();
         // Any value outside 4 to 10 starts no level coroutine, so the scene just runs with no

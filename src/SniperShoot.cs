@@ -13,7 +13,6 @@ public class SniperShoot : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // The count is checked in Fire but never lowered there.
         bullets = 30;
         // Requires a Player to exist at spawn, or Start throws.
         target = GameObject.FindGameObjectWithTag("Player").transform; //search for the target
@@ -29,12 +28,13 @@ public class SniperShoot : MonoBehaviour
             {
                 return; //will exit the void
             }
+            bullets--;
 
             Ray ray = new Ray(transform.position, target.position - transform.position);
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit))
             {
-                Debug.DrawRay(this.transform.position, target.position - hit.point);
+                Debug.DrawRay(this.transform.position, hit.point - this.transform.position);
                 if (hit.transform.gameObject.CompareTag("Player"))
                 {
                     if (PlayerPrefs.GetInt("Current_level")==5)
@@ -49,8 +49,8 @@ public class SniperShoot : MonoBehaviour
                 }
             }
 
-            // Plays even on a miss; hit is then left at its default point.
-            AudioSource.PlayClipAtPoint(sound, hit.point, 0.5f);
+            // Plays even on a miss, then at the rifle.
+            AudioSource.PlayClipAtPoint(sound, hit.collider ? hit.point : transform.position, 0.5f);
 
         }
     }

@@ -152,6 +152,7 @@ namespace UnityEngine
 		public void Translate(Vector3 translation) { position += rotation * translation; }
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }
+		// As Unity's, a missing target turns nothing.
+		public void LookAt(Transform target) { if (target) rotation = Quaternion.LookRotation(target.position - position); }
 	}
 }

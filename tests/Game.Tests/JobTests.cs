@@ -125,6 +125,17 @@ public class JobTests
 		Assert.True(Play.Health < 100);
 		Play.Shoot(soldier.gameObject);
 		Assert.False(soldier);
+
+		// Alerted while walking its patrol, a soldier stops patrolling and stands to fire.
+		Play.Level(1);
+		EnemyWithGun patrol = Play.Tagged("Enemy").Select(e => e.GetComponent<EnemyWithGun>()).First(s => s && !s.ISstill);
+		Play.Run(5.2f);
+		EnemyWithGun.alarm = true;
+		Play.Run(4.2f);
+		Vector3 firing = patrol.transform.position;
+		Play.Run(1);
+		Assert.Equal(1, patrol.stance);
+		Assert.Equal(firing, patrol.transform.position);
 	}
 
 	[Fact]
@@ -150,6 +161,25 @@ public class JobTests
 		Play.Run(2);
 		Assert.Equal(z, truck.position.z);
 		Assert.All(Play.Tagged("Enemy"), e => Assert.Equal(1, e.GetComponent<ConvoySoldier>().stance));
+
+		// At the end of the route the convoy and its soldiers stop, and the soldiers still take the alarm.
+		Play.Level(2);
+		Vector3 end = GameObject.Find("Waypoint5").transform.position;
+		foreach (ConvoyScript vehicle in Play.Tagged("ConvoyVehicle").Select(v => v.GetComponent<ConvoyScript>()))
+		{
+			vehicle.currentWaypoint = 5;
+			vehicle.transform.position = end;
+		}
+		ConvoySoldier[] soldiers = Play.Tagged("Enemy").Select(e => e.GetComponent<ConvoySoldier>()).ToArray();
+		foreach (ConvoySoldier soldier in soldiers)
+		{
+			soldier.currentWaypoint = 5;
+			soldier.transform.position = end + new Vector3(soldier.ConvoySideRight ? -10 : 10, 0, 0);
+		}
+		Assert.Equal("", Play.Errors(0.5f));
+		ConvoySoldier.alarm = true;
+		Play.Run(0.1f);
+		Assert.All(soldiers, s => Assert.Equal((6, 1), (s.currentWaypoint, s.stance)));
 	}
 
 	[Fact]
@@ -188,6 +218,12 @@ public class JobTests
 		Play.Run(4);
 		Assert.False(Scene2Controller.PackageArrived);
 		Assert.Null(GameObject.Find("Officer(Clone)"));
+
+		// The officer gone before the pick-up sets off.
+		Play.Level(6);
+		Play.Run(13);
+		Object.Destroy(GameObject.Find("Officer"));
+		Assert.Equal("", Play.Errors(2.5f));
 	}
 
 	[Fact]

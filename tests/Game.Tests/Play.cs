@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -40,6 +42,17 @@ static class Play
 	public static void Run(float seconds, float dt = Dt)
 	{
 		for (float t = 0; t < seconds - dt / 2; t += dt) Host.Frame(dt);
+	}
+
+	// What the frames log, as Unity's console shows a script's exceptions.
+	public static string Errors(float seconds)
+	{
+		TextWriter console = Console.Error;
+		StringWriter log = new StringWriter();
+		Console.SetError(log);
+		Run(seconds);
+		Console.SetError(console);
+		return log.ToString();
 	}
 
 	public static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }

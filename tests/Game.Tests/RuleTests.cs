@@ -29,7 +29,8 @@ public class RuleTests
 	{
 		Assert.Equal("fail", Outcome(3, () => Object.Destroy(Play.Player)));
 		Assert.Equal("fail", Outcome(2, () => ConvoyScript.currentpoint = 5));
-		Assert.Equal("success", Outcome(2, () => DestroyAll("Enemy")));
+		// Replayed after that loss, the level still ends by its rules.
+		Assert.Equal("success", Outcome(2, () => { Play.Run(3.2f); DestroyAll("Enemy"); }));
 		Assert.Equal("none", Outcome(1, () => { }));
 	}
 
@@ -47,6 +48,8 @@ public class RuleTests
 		Assert.Equal("fail", Outcome(8, () => Play.Get<Scene2Controller>("GameManager").ParaDrops = 3));
 		Assert.Equal("none", Outcome(8, () => Play.Get<Scene2Controller>("GameManager").ParaDrops = 2));
 		Assert.Equal("success", Outcome(9, () => C130.failed = true));
+		// Replayed after that win, it still ends by its rules.
+		Assert.Equal("success", Outcome(9, () => { Play.Run(3.2f); C130.failed = true; }));
 		Assert.Equal("success", Outcome(10, () => DestroyAll("Enemy")));
 	}
 
