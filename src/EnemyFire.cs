@@ -36,7 +36,7 @@ public class EnemyFire : MonoBehaviour {
 				
 				if(Physics.Raycast(ray, out hit))
 				{
-					Debug.DrawRay(transform.position, target.position - hit.point);
+					Debug.DrawRay(transform.position, hit.point - transform.position);
 					if(hit.transform.gameObject.CompareTag("Player"))
 					{
 						
@@ -60,7 +60,7 @@ public class EnemyFire : MonoBehaviour {
 				if(!delay)
 				{
 
-					AudioSource.PlayClipAtPoint(sound, hit.point, 0.5f);
+					AudioSource.PlayClipAtPoint(sound, hit.collider ? hit.point : transform.position, 0.5f);
 
 					delay = true;
 					Invoke("ReSetDelay", Random.Range(3f,5f));

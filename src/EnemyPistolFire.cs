@@ -39,7 +39,7 @@ public class EnemyPistolFire : MonoBehaviour {
 				RaycastHit hit;
 				if(Physics.Raycast(ray, out hit))
 				{
-					Debug.DrawRay(transform.position, target.position - hit.point);
+					Debug.DrawRay(transform.position, hit.point - transform.position);
 					if(hit.transform.gameObject.CompareTag("Player"))
 					{
 						health_script.TakeDamage(0.8f);
@@ -47,7 +47,7 @@ public class EnemyPistolFire : MonoBehaviour {
 				}
 
 
-				AudioSource.PlayClipAtPoint(PistolSound, hit.point, 0.5f);
+				AudioSource.PlayClipAtPoint(PistolSound, hit.collider ? hit.point : transform.position, 0.5f);
 
 			}
 		}
