@@ -21,7 +21,7 @@ public class EnemyFire : MonoBehaviour {
 		// bullets is never decreased, so the bullets > 0 check always passes.
 		bullets = 30;
 		target = GameObject.FindGameObjectWithTag("Player").transform;
-		health_script = GameObject.FindGameObjectWithTag("Player").GetComponent("Health") as Health;
+		health_script = GameObject.FindGameObjectWithTag("Player").GetComponent<Health>();
 	}
 
 	//raycast enemy to player, damage if intersection is player.

@@ -17,7 +17,7 @@ public class EnemyPistolFire : MonoBehaviour {
 	{
 		bullets = 30;
 		target = GameObject.FindGameObjectWithTag("Player").transform;
-		health_script = GameObject.FindGameObjectWithTag("Player").GetComponent("Health") as Health;
+		health_script = GameObject.FindGameObjectWithTag("Player").GetComponent<Health>();
 	}
 	
 	// Update is called once per frame

@@ -9,7 +9,7 @@ public class GattlingGun : MonoBehaviour {
 	void Start () 
 	{
 		target = GameObject.FindGameObjectWithTag("Player").transform;
-		health_script = GameObject.FindGameObjectWithTag("Player").GetComponent("Health") as Health;
+		health_script = GameObject.FindGameObjectWithTag("Player").GetComponent<Health>();
 		system = GetComponentInChildren<ParticleSystem>();
 		count = true;
 		src = GetComponent<AudioSource>();

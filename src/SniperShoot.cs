@@ -16,7 +16,7 @@ public class SniperShoot : MonoBehaviour
         bullets = 30;
         // Requires a Player to exist at spawn, or Start throws.
         target = GameObject.FindGameObjectWithTag("Player").transform; //search for the target
-        health_script = GameObject.FindGameObjectWithTag("Player").GetComponent("Health") as Health; // the player's health
+        health_script = GameObject.FindGameObjectWithTag("Player").GetComponent<Health>(); // the player's health
     }
 
     public void Fire()

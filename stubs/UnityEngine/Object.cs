@@ -98,7 +98,6 @@ namespace UnityEngine
 
 		public bool CompareTag(string t) { return gameObject.CompareTag(t); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 	}
 
