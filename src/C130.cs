@@ -48,7 +48,7 @@ public class C130 : MonoBehaviour {
 	void Drop()
 	{
 		if (TroopersLeft > 0) {
-			soldier=(GameObject)Instantiate (Soldier, this.transform.position, this.transform.rotation);
+			soldier=Instantiate (Soldier, this.transform.position, this.transform.rotation);
 			Invoke ("Replace", 2f);
 			TroopersLeft--;
 			Invoke ("Drop", 20f);

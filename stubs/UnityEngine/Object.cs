@@ -19,12 +19,12 @@ namespace UnityEngine
 		// Unity's test of an object: false once it is destroyed.
 		public static implicit operator bool(Object o) { return o is not null && o.alive; }
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject clone = Host.Clone((GameObject)original);
+			GameObject clone = Host.Clone(original as GameObject);
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
-			return clone;
+			return clone as T;
 		}
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
