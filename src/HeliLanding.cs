@@ -22,7 +22,7 @@ public class HeliLanding : MonoBehaviour {
 			Vector3 pos = transform.position;
 			//setting new position
 			pos.y -= maxMovementSpeed;
-			transform.position = new Vector3 (pos.x, pos.y, pos.z);
+			transform.position = pos;
 		}
 	}
 	

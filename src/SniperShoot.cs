@@ -40,11 +40,11 @@ public class SniperShoot : MonoBehaviour
                     if (PlayerPrefs.GetInt("Current_level")==5)
                         {
                             // Level 5 snipers deal a tenth of the usual damage.
-                            health_script.TakeDamage((1));
+                            health_script.TakeDamage(1);
                         }
                     else //normal scene 2
                         {
-                            health_script.TakeDamage((10)); //normal scene 2
+                            health_script.TakeDamage(10); //normal scene 2
                         }
                 }
             }

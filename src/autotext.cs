@@ -24,7 +24,7 @@ public class autotext : MonoBehaviour {
         while(i < lst_char.Length)
         {
             // Appends to whatever txt already holds rather than clearing it first.
-            txt.text = txt.text + string.Empty + lst_char[i];
+            txt.text = txt.text + lst_char[i];
                
             // One character every tenth of a second; the 41 character string takes about four
             // seconds.
