@@ -36,8 +36,8 @@ public class Commando : MonoBehaviour {
 			transform.LookAt (target);
 			if(loaded)
 			{
-				EnemyFire firepoint2=GetComponentInChildren<EnemyFire>();
-				firepoint2.Fire();
+				EnemyFire rifle=GetComponentInChildren<EnemyFire>();
+				rifle.Fire();
 				loaded=false;
 				// Fires at most once every 0.5 s while the alarm holds.
 				Invoke("Reload",0.5f);
